@@ -1,0 +1,120 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using KTour.Common;
+using KTour.Models;
+using Windows.Storage;
+using System.Net.Http;
+
+namespace KTour.OpenAPI
+{
+    public class DetailCommonService : BaseService<DetailCommonModel>
+    {
+        private bool isBusy;
+        public bool IsBusy { get { return this.isBusy; } set { this.isBusy = value; } }
+
+        public DetailCommonService():base()
+        {
+            ServiceUri = "http://api.visitkorea.or.kr/openapi/service/rest/KorService/detailCommon?ServiceKey={0}&contentId={1}&contentTypeId={2}&defaultYN=Y&firstImageYN=Y&areacodeYN=Y&catcodeYN=Y&addrinfoYN=Y&mapinfoYN=Y&overviewYN=Y&transGuideYN=Y&MobileOS={3}&MobileApp={4}";
+            IsBusy = false;
+        }
+
+        public override async Task Send(string para)
+        {
+            Func<XElement, DetailCommonModel> selector = null;
+            if (IsBusy == true) return;                                              // -- 통신 중일 때 다시 Send 시에는 Return.
+            IsBusy = true;
+
+            string[] paras = para.Split('|');                                        // -- 전달 받은 parameter를 구분자 '|'로 나눔.
+            if (paras.Count() < 2)
+            {
+                IsBusy = false;
+                return;
+            }
+
+            using (var client = new HttpClient())
+            {
+                try
+                {
+                    string uri = string.Format(ServiceUri, Functions.ApiKey, paras[0], paras[1], "WIN", "KoreaTourGuide");
+
+                    // -- Http 통신 시작
+                    var data = await client.GetStringAsync(uri);
+
+                    if (!string.IsNullOrEmpty(data))
+                    {
+                        // -- 내용 파싱
+                        XElement xml = XElement.Parse(data);
+                        XElement element = xml.Element("header");
+
+                        // -- 결과코드
+                        ResultCode = Functions.GetInt(element.Element("resultCode")).ToString();
+
+                        // -- 결과메시지
+                        ResultMsg = Functions.GetString(element.Element("resultMsg"));
+
+                        switch (ResultCode)
+                        {
+                            case "0":                                                                 // -- 조회 성공
+
+                                // -- 파라미터로 전달된 컨텐트ID에 의한 결과이므로 결과가 오직 1건만 있음.
+                                selector = kkk => new DetailCommonModel
+                                {
+                                    ContentId = Functions.GetString(kkk.Element("contentid")),                    // 콘텐츠ID
+                                    ContentTypeId = Functions.GetString(kkk.Element("contenttypeid")),            // 콘텐츠타입ID
+                                    CreateTime = Functions.GetString(kkk.Element("createdtime")),                 // 등록일
+                                    ModifiedTime = Functions.GetString(kkk.Element("modifiedtime")),              // 수정일
+
+                                    HomePage = Functions.GetString(kkk.Element("homepage")),
+                                    BookTour = Functions.GetString(kkk.Element("booktour")),
+                                    Tel = Functions.GetString(kkk.Element("tel")),
+                                    TelName = Functions.GetString(kkk.Element("telname")),
+                                    FirstImage = new Uri(Functions.GetString(kkk.Element("firstimage"))),
+                                    FirstImage2 = new Uri(Functions.GetString(kkk.Element("firstimage2"))),
+                                    AreaCode = Functions.GetString(kkk.Element("areacode")),
+                                    SiGunGuCode = Functions.GetString(kkk.Element("sigungucode")),
+
+                                    Cat1 = Functions.GetString(kkk.Element("cat1")),
+                                    Cat2 = Functions.GetString(kkk.Element("cat2")),
+                                    Cat3 = Functions.GetString(kkk.Element("cat3")),
+                                    Addr1 = Functions.GetString(kkk.Element("addr1")),
+                                    Addr2 = Functions.GetString(kkk.Element("addr2")),
+
+                                    Overview = Functions.GetString(kkk.Element("overview")),
+                                    ZipCode = Functions.GetString(kkk.Element("zipcode")),
+                                    MapX = Functions.GetString(kkk.Element("mapx")),
+                                    MapY = Functions.GetString(kkk.Element("mapy")),
+                                    MLevel = Functions.GetString(kkk.Element("mlevel")),
+
+                                    WayGuide = Functions.GetString(kkk.Element("wayguide")),
+                                    InsideArea = Functions.GetString(kkk.Element("insidearea")),
+                                    InterArea = Functions.GetString(kkk.Element("interarea")),
+                                    Shuttle = Functions.GetString(kkk.Element("shuttle"))
+                                };
+
+                                var clist = xml.Descendants("item")
+                                               .Select(selector);
+
+                                ResultCollection = new ObservableCollection<DetailCommonModel>(clist);
+                                break;
+                            case "22":
+                                break;
+                            default:
+                                Functions.MsgBox("조회 중 오류가 발생했습니다.\n" + ResultMsg);
+                                ResultCollection.Clear();
+                                break;
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    Functions.MsgBox("오류" + e.Message);
+                }
+                IsBusy = false;
+            }
+        }
+    }
+}
