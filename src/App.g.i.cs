@@ -6,17 +6,11 @@ namespace KTour
     using global::Windows.ApplicationModel.Activation;
     using global::Windows.UI.Core;
     using global::Windows.UI.Xaml;
-    using global::Windows.UI.Xaml.Automation;
-    using global::Windows.UI.Xaml.Automation.Peers;
-    using global::Windows.UI.Xaml.Automation.Provider;
     using global::Windows.UI.Xaml.Controls;
     using global::Windows.UI.Xaml.Controls.Primitives;
     using global::Windows.UI.Xaml.Data;
-    using global::Windows.UI.Xaml.Documents;
-    using global::Windows.UI.Xaml.Input;
     using global::Windows.UI.Xaml.Markup;
     using global::Windows.UI.Xaml.Media;
-    using global::Windows.UI.Xaml.Media.Animation;
     using global::Windows.UI.Xaml.Navigation;
     using global::Windows.UI.Xaml.Shapes;
     
@@ -114,6 +108,13 @@ namespace KTour
             if (_contentLoaded)
                 return;
             _contentLoaded = true;
+
+            // App.xaml resources
+            this.Resources["Locator"] = new KTour.ViewModels.ViewModelLocator();
+            this.Resources["FestivallItemTemplate"] = new DataTemplate();
+            this.Resources["MoreFestivallItemTemplate"] = new DataTemplate();
+            this.Resources["DetailIntroItemTemplate"] = new DataTemplate();
+            this.Resources["DetailPictureItemTemplate"] = new DataTemplate();
             
             // Attach to UnhandledException event
             this.UnhandledException += (sender, e) =>
@@ -168,6 +169,18 @@ namespace KTour
             return new Windows.UI.Xaml.Markup.XmlnsDefinition[]{};
         }
     }
+
+#if !DISABLE_XAML_GENERATED_MAIN
+    public static class Program
+    {
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Windows.UI.Xaml.Build.Tasks"," 4.0.0.0")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        static void Main(string[] args)
+        {
+            global::Windows.UI.Xaml.Application.Start((p) => new App());
+        }
+    }
+#endif
 }
 
 

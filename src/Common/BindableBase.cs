@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Windows.UI.Xaml.Data;
-using Windows.ApplicationModel.Background;
 using Windows.Foundation.Metadata;
 
 namespace KTour.Common

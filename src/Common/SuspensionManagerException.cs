@@ -2,7 +2,6 @@
  * Defines an exception type whose wrapping constructor sets a fixed message and keeps the caught
  * exception as its inner exception.
  */
-using KTour.DataModel;
 using KTour.Interfaces;
 using System;
 using Windows.Storage;

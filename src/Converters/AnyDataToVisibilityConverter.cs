@@ -4,7 +4,6 @@
  */
 using System;
 using System.Linq;
-using Windows.UI.Text;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Data;

@@ -1,7 +1,6 @@
 using KTour.Common;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Windows.Networking;
 
 namespace KTour.OpenAPI
 {

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 
 using System.Net.Http;
 using System.Collections.ObjectModel;
-using Windows.Networking;
 using Windows.Storage;
 using KTour.Common;
 using KTour.Models;

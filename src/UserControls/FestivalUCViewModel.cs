@@ -11,7 +11,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Windows.ApplicationModel;
-using Windows.Networking.Connectivity;
 using Windows.UI.Xaml.Navigation;
 
 namespace KTour.UserControls

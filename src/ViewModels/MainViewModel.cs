@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using WinRTDatabase;
 using KTour.Models;
 using Windows.UI.Xaml;
-using static KTour.DBInfo;
 using Windows.ApplicationModel;
 using KTour.OpenAPI;
 

@@ -2,13 +2,11 @@ using KTour.Common;
 using KTour.Interfaces;
 using KTour.Models;
 using KTour.OpenAPI;
-using KTour.Services;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Windows.ApplicationModel;
 using Windows.UI.Xaml.Navigation;
-using static KTour.DBInfo;
 
 namespace KTour.ViewModels
 {
