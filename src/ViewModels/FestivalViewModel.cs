@@ -117,7 +117,7 @@ namespace KTour.ViewModels
                         ContentId = "MoreData",
                         Title = string.Format("{0} / {1}", FestivalS.PageNo, FestivalS.TotalPage),
                         Cat1 = FestivalS.Arrange,
-                        Cat2 = (FestivalS.NumOfRows + 1).ToString(),
+                        Cat2 = FestivalS.NumOfRows.ToString(),
                         Cat3 = (FestivalS.PageNo + 1).ToString(),
                     });
 
@@ -142,7 +142,7 @@ namespace KTour.ViewModels
                         ContentId = "MoreData",
                         Title = string.Format("{0} / {1}", FestivalS.PageNo, FestivalS.TotalPage),
                         Cat1 = FestivalS.Arrange,
-                        Cat2 = (FestivalS.NumOfRows + 1).ToString(),
+                        Cat2 = FestivalS.NumOfRows.ToString(),
                         Cat3 = (FestivalS.PageNo + 1).ToString(),
                     });
 
@@ -227,7 +227,7 @@ namespace KTour.ViewModels
                                     ContentId = "MoreData",
                                     Title = string.Format("{0} / {1}", FestivalS.PageNo, FestivalS.TotalPage),
                                     Cat1 = FestivalS.Arrange,
-                                    Cat2 = (FestivalS.NumOfRows + 1).ToString(),
+                                    Cat2 = FestivalS.NumOfRows.ToString(),
                                     Cat3 = (FestivalS.PageNo + 1).ToString(),
                                 });
 
