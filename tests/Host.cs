@@ -75,7 +75,7 @@ namespace KTour.Tests
             thread = new Thread(() => Application.Start(p => new App(), query == null ? new string[0] : new[] { query }, input));
             thread.Start();
             TourApiHost.Until(() => Functions.BaseContext != null);
-            Until(() => Frame?.Content is Views.FestivalView);
+            Until(() => Frame != null);
         }
 
         public ViewModelLocator Locator => (ViewModelLocator)Application.Current.Resources["Locator"];
@@ -93,7 +93,8 @@ namespace KTour.Tests
                 try { done.SetResult(function()); }
                 catch (Exception e) { done.SetException(e); }
             }, null);
-            return done.Task.GetAwaiter().GetResult();
+            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), "the UI thread did not answer");
+            return done.Task.Result;
         }
 
         public void Ui(Action action) => Ui(() => { action(); return 0; });

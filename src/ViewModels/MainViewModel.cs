@@ -48,6 +48,7 @@ namespace KTour.ViewModels
             ViewModelLocator vm = App.Current.Resources["Locator"] as ViewModelLocator;
 
             var areas = vm.DatabaseVM.CodeMST.Where(p => p.ParentCode == "Area").OrderBy(p => p.Name);
+            AreaCollection = new ObservableCollection<CodeModel>(areas);
         }
     }
 }
