@@ -63,9 +63,5 @@ namespace Windows.UI.Xaml.Markup
         XmlnsDefinition[] GetXmlnsDefinitions();
     }
 
-    public struct XmlnsDefinition
-    {
-        public string XmlNamespace;
-        public string Namespace;
-    }
+    public struct XmlnsDefinition { }
 }

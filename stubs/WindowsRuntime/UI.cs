@@ -29,7 +29,6 @@ namespace Windows.UI.Popups
 
     public interface IUICommand
     {
-        string Label { get; }
         object Id { get; }
     }
 
