@@ -33,6 +33,7 @@ namespace KTour.Tests
             var shown = app.Ui(() => popular.Items.ToList());
             Assert.Equal("인기 행사", popular.GroupName);
             Assert.Equal(8, shown.Count);
+            Assert.Contains(shown, f => f.FirstImage == null);
             Assert.All(shown.Take(7), f => Assert.True(string.CompareOrdinal(f.EventEndDate, Today) >= 0));
             Assert.Equal(shown.Take(7).Select(f => int.Parse(f.ReadCount)).OrderByDescending(n => n), shown.Take(7).Select(f => int.Parse(f.ReadCount)));
             Assert.Equal(("MoreData", $"1 / {(total + 6) / 7}"), (shown[7].ContentId, shown[7].Title));
@@ -112,6 +113,7 @@ namespace KTour.Tests
 
             var detail = app.Ui(() => (DetailViewModel)((DetailView)app.Frame.Content).DataContext);
             Assert.Equal((festival.ContentId, "15", festival.Title), (detail.DetailCommon.ContentId, detail.DetailCommon.ContentTypeId, detail.DetailCommon.Title));
+            Assert.Null(detail.DetailCommon.FirstImage);
             Assert.Equal("소개", detail.GroupCollection[0].GroupName);
             var intro = detail.GroupCollection[0].Items.Single();
             Assert.Equal("1", intro.Code);

@@ -72,8 +72,8 @@ namespace KTour.OpenAPI
                                     BookTour = Functions.GetString(kkk.Element("booktour")),
                                     Tel = Functions.GetString(kkk.Element("tel")),
                                     TelName = Functions.GetString(kkk.Element("telname")),
-                                    FirstImage = new Uri(Functions.GetString(kkk.Element("firstimage"))),
-                                    FirstImage2 = new Uri(Functions.GetString(kkk.Element("firstimage2"))),
+                                    FirstImage = string.IsNullOrEmpty(Functions.GetString(kkk.Element("firstimage"))) ? null : new Uri(Functions.GetString(kkk.Element("firstimage"))),
+                                    FirstImage2 = string.IsNullOrEmpty(Functions.GetString(kkk.Element("firstimage2"))) ? null : new Uri(Functions.GetString(kkk.Element("firstimage2"))),
                                     AreaCode = Functions.GetString(kkk.Element("areacode")),
                                     SiGunGuCode = Functions.GetString(kkk.Element("sigungucode")),
 

@@ -93,8 +93,8 @@ namespace KTour.OpenAPI
                                                  ContentId = Functions.GetString(d.kkk.Element("contentid")),              // 컨텐츠 ID
                                                  ContentTypeId = Functions.GetString(d.kkk.Element("contenttypeid")),      // 컨텐츠 타입 ID(15:축제공연행사) 
                                                  CreateTime = Functions.GetString(d.kkk.Element("createdtime")),           // 컨텐츠 등록 일
-                                                 FirstImage = new Uri(Functions.GetString(d.kkk.Element("firstimage"))),   // 큰이미지
-                                                 FirstImage2 = new Uri(Functions.GetString(d.kkk.Element("firstimage2"))), // 작은 이미지 
+                                                 FirstImage = string.IsNullOrEmpty(Functions.GetString(d.kkk.Element("firstimage"))) ? null : new Uri(Functions.GetString(d.kkk.Element("firstimage"))),   // 큰이미지
+                                                 FirstImage2 = string.IsNullOrEmpty(Functions.GetString(d.kkk.Element("firstimage2"))) ? null : new Uri(Functions.GetString(d.kkk.Element("firstimage2"))), // 작은 이미지 
                                                  ModifiedTime = d.mtime,     // 수정일
                                                  ReadCount = Functions.GetString(d.kkk.Element("readcount")),              // 조회수 
                                                  SiGunGuCode = Functions.GetString(d.kkk.Element("sigungucode")),          // 시군구 코드
