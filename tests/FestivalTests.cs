@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using KTour.Common;
 using KTour.Converters;
 using KTour.Models;
 using KTour.UserControls;
@@ -119,6 +120,17 @@ namespace KTour.Tests
             Assert.Equal("1", intro.Code);
             Assert.Contains($"<div><p><b>행사소개</b></p><p>{detail.DetailCommon.Overview}</p></div>", intro.ValueString);
             Assert.Contains($"<div><p><b>주소</b></p><p>{festival.Addr1}{festival.Addr2}</p></div>", intro.ValueString);
+
+            bool answered = false;
+            var gone = app.Ui(() =>
+            {
+                Functions.NavigationPage(typeof(DetailView), "0|15|없는 행사");
+                var vm = (DetailViewModel)((DetailView)app.Frame.Content).DataContext;
+                vm.PropertyChanged += (s, e) => answered = true;
+                return vm;
+            });
+            app.Until(() => answered);
+            Assert.Equal((null, 0), app.Ui(() => (gone.DetailCommon, gone.GroupCollection.Count)));
         }
 
         [Fact]

@@ -181,6 +181,7 @@ namespace KTour.ViewModels
             await service.Send(para);
 
             this.DetailCommon = service.ResultCollection.FirstOrDefault();
+            if (this.DetailCommon == null) return;
             this.DetailCommon.Title = Title;
 
             GroupModel<CodeModel> model = new GroupModel<CodeModel>()
