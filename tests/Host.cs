@@ -5,6 +5,8 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -37,6 +39,16 @@ namespace KTour.Tests
             server.StartAsync().Wait();
             Proxy = server.Urls.First();
             Environment.SetEnvironmentVariable("http_proxy", Proxy);
+        }
+
+        /// <summary>A proxy address on this machine where nothing listens.</summary>
+        public static string DeadProxy()
+        {
+            var unused = new TcpListener(IPAddress.Loopback, 0);
+            unused.Start();
+            string address = "http://" + unused.LocalEndpoint;
+            unused.Stop();
+            return address;
         }
 
         public static void Until(Func<bool> condition)

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using KTour.Models;
 using Xunit;
 
@@ -23,17 +21,17 @@ namespace KTour.Tests
         [Fact]
         public void Failed_requests_end_in_the_app_notice_and_the_app_goes_on()
         {
-            var unused = new TcpListener(IPAddress.Loopback, 0);
-            unused.Start();
-            string deadProxy = "http://" + unused.LocalEndpoint;
-            unused.Stop();
-
-            var app = new AppProcess(Directory.CreateTempSubdirectory().FullName, deadProxy);
+            string folder = Directory.CreateTempSubdirectory().FullName;
+            var app = new AppProcess(folder, TourApiHost.DeadProxy());
             app.WaitFor("Navigated to FestivalView");
             app.WaitFor("[알림] 오류");
             app.Type("축제");
             app.WaitFor("Navigated to SearchResultView (축제)");
             Assert.Equal(0, app.End());
+
+            // The codes that the server could not give are asked for at the next launch.
+            using var later = new AppRun(folder: folder);
+            Assert.Equal(37 + 48 + 60, later.Ui(() => later.Locator.DatabaseVM.CodeMST.Count));
         }
 
         [Fact]
@@ -43,12 +41,12 @@ namespace KTour.Tests
             using (var first = new AppRun())
             {
                 folder = first.Folder;
-                // tourapi.json: 48 sigungu in the 17 areas; 18 second-level and 42 third-level categories.
-                first.Until(() => first.Locator.DatabaseVM.CodeMST.Count(p => p.ValueString == "SiGunGu") == 48
-                    && first.Locator.DatabaseVM.CodeMST.Count(p => p.ValueString == "CategoryCode" && p.ParentCode.Length == 5) == 42);
-                Assert.Equal(18, first.Ui(() => first.Locator.DatabaseVM.CodeMST.Count(p => p.ValueString == "CategoryCode" && p.ParentCode.Length == 3)));
-                Assert.Contains(first.Ui(() => first.Locator.DatabaseVM.CodeMST.ToList()), p => p.ParentCode == "1" && p.Name == "종로구");
-                first.Until(() => File.ReadAllText(Path.Combine(folder, "KTourDb", typeof(CodeModel).FullName + ".json")).Contains("A02070200"));
+                // tourapi.json: 48 sigungu in the 17 areas; 18 second-level and 42 third-level categories, all there when the first page shows.
+                var codes = first.Ui(() => first.Locator.DatabaseVM.CodeMST.ToList());
+                Assert.Equal((48, 18, 42), (codes.Count(p => p.ValueString == "SiGunGu"), codes.Count(p => p.ValueString == "CategoryCode" && p.ParentCode.Length == 3),
+                    codes.Count(p => p.ValueString == "CategoryCode" && p.ParentCode.Length == 5)));
+                Assert.Contains(codes, p => p.ParentCode == "1" && p.Name == "종로구");
+                Assert.Contains("A02070200", File.ReadAllText(Path.Combine(folder, "KTourDb", typeof(CodeModel).FullName + ".json")));
             }
 
             int asked = TourApiHost.Requests.Count;

@@ -72,16 +72,24 @@ namespace KTour.ViewModels
 
             if (CodeMST.Count == 0)
             {
-                AddHead();
-                AddAreaS();
-                AddCategoryS();
+                await AddHead();
+            }
+
+            //서버에서 받지 못한 하위 코드는 다음 실행 때 다시 받기
+            if (!CodeMST.Any(p => p.ValueString == "SiGunGu"))
+            {
+                await AddAreaS();
+            }
+            if (!CodeMST.Any(p => p.ValueString == "CategoryCode" && p.ParentCode != "CategoryCode"))
+            {
+                await AddCategoryS();
             }
         }
 
         /// <summary>
         /// 부모코드초기화
         /// </summary>
-        private async void AddHead()
+        private async Task AddHead()
         {
             #region 관광정보타입코드
             CodeMST.Add(new CodeModel
@@ -415,7 +423,7 @@ namespace KTour.ViewModels
         /// <summary>
         /// 지역기반 관련 코드 추가
         /// </summary>
-        private async void AddAreaS()
+        private async Task AddAreaS()
         {
             AreaService area = new AreaService();
             //지역코드 가져와서
@@ -435,7 +443,7 @@ namespace KTour.ViewModels
         /// <summary>
         /// 서비스 분류 코드 추가
         /// </summary>
-        private async void AddCategoryS()
+        private async Task AddCategoryS()
         {
 
             CategoryService service = new CategoryService();
