@@ -20,7 +20,9 @@ namespace KTour.Tests
             Assert.Equal("2.50", converter.Convert(2.5f, typeof(string), "{0:F2}", null));
             Assert.Equal("2026.12.18", converter.Convert(new DateTime(2026, 12, 18), typeof(string), "{0:yyyy.MM.dd}", null));
             Assert.Equal("1,234", converter.Convert("1234", typeof(string), "{0:N0}", null));
-            Assert.Throws<FormatException>(() => converter.Convert("many", typeof(string), "{0:N0}", null));
+            Assert.Equal("many", converter.Convert("many", typeof(string), "{0:N0}", null));
+            Assert.Equal("1.25", converter.Convert(1.25m, typeof(string), "{0:F2}", null));
+            Assert.Null(converter.Convert(null, typeof(string), "{0:N0}", null));
         }
 
         [Fact]

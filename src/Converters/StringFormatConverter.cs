@@ -10,7 +10,7 @@ namespace KTour.Converters
 		{
 			string result = string.Empty;
 
-			if (parameter == null)
+			if (parameter == null || value == null)
 			{
 				return value;
 			}
@@ -35,8 +35,8 @@ namespace KTour.Converters
 					break;
 
 				default:
-					Int64 iValue = System.Convert.ToInt64( value );
-					result = string.Format( ( string ) parameter, iValue );
+					Int64 iValue;
+					result = Int64.TryParse( value.ToString( ), out iValue ) ? string.Format( ( string ) parameter, iValue ) : string.Format( ( string ) parameter, value );
 					break;
 
 			}
