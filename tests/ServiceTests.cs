@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using KTour.OpenAPI;
 using Xunit;
 
@@ -15,6 +17,29 @@ namespace KTour.Tests
             Assert.Contains("조회 중 오류가 발생했습니다.\nNO_MANDATORY_REQUEST_PARAMETERS_ERROR", printed);
             Assert.Equal("11", service.ResultCode);
             Assert.Empty(service.ResultCollection);
+        }
+
+        [Fact]
+        public void A_request_that_fails_leaves_no_results_of_the_one_before()
+        {
+            Assert.NotNull(TourApiHost.Proxy);
+            var search = new SearchKeywordService();
+            var festivals = new FestivalService();
+            search.Send("축제").Wait();
+            festivals.Send("20261218").Wait();
+            Assert.NotEmpty(search.ResultCollection);
+            Assert.NotEmpty(festivals.ResultCollection);
+
+            var proxy = HttpClient.DefaultProxy;
+            HttpClient.DefaultProxy = new WebProxy(TourApiHost.DeadProxy());
+            try
+            {
+                Assert.Contains("[알림] 오류", TourApiHost.Printed(() => search.Send("경복궁")));
+                Assert.Contains("[알림] 오류", TourApiHost.Printed(() => festivals.Send(null)));
+            }
+            finally { HttpClient.DefaultProxy = proxy; }
+            Assert.Empty(search.ResultCollection);
+            Assert.Empty(festivals.ResultCollection);
         }
 
         [Fact]

@@ -123,6 +123,7 @@ namespace KTour.OpenAPI
                 catch (Exception e)
                 {
                     Functions.MsgBox("오류" + e.Message);
+                    ResultCollection.Clear();
                 }
             }
         }

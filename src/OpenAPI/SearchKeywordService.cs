@@ -180,6 +180,7 @@ namespace KTour.OpenAPI
                 catch (Exception err)
                 {
                     Common.Functions.MsgBox("오류"+ err.Message);
+                    ResultCollection.Clear();
                 }
             }
             IsBusy = false;
