@@ -77,7 +77,7 @@ namespace KTour.OpenAPI
                         ServiceUri, Functions.ApiKey,
                         NumOfRows, PageNo, Arrange, "Y",
                         "WIN", "KoreaTourGuide", ContentTypeId,
-                        Uri.EscapeUriString(Keyword));
+                        Uri.EscapeDataString(Keyword));
 
                     var strResult = await httpClient.GetStringAsync(requestUri);
 
@@ -91,6 +91,7 @@ namespace KTour.OpenAPI
                         if(xmlHeaderResult == null)
                         {
                             Common.Functions.MsgBox("서비스 오류 입니다.");
+                            IsBusy = false;
                             return;
                         }
                         else
@@ -103,6 +104,7 @@ namespace KTour.OpenAPI
                             if (xmlBodyResult == null)
                             {
                                 Common.Functions.MsgBox("서비스 오류 입니다.");
+                                IsBusy = false;
                                 return;
                             }
                             else
