@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 using KTour.OpenAPI;
 using Xunit;
 
@@ -20,13 +21,13 @@ namespace KTour.Tests
         }
 
         [Fact]
-        public void A_request_that_fails_leaves_no_results_of_the_one_before()
+        public async Task A_request_that_fails_leaves_no_results_of_the_one_before()
         {
             Assert.NotNull(TourApiHost.Proxy);
             var search = new SearchKeywordService();
             var festivals = new FestivalService();
-            search.Send("축제").Wait();
-            festivals.Send("20261218").Wait();
+            await search.Send("축제");
+            await festivals.Send("20261218");
             Assert.NotEmpty(search.ResultCollection);
             Assert.NotEmpty(festivals.ResultCollection);
 
