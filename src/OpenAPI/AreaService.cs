@@ -30,12 +30,12 @@ namespace KTour.OpenAPI
                     {
                         var resultXml = XElement.Parse(result);
 
-                        var models = resultXml.Descendants("item").Select(kkk => new CodeModel
+                        var models = resultXml.Descendants("item").Select(item => new CodeModel
                         {
                             ParentCode = areaCode,
-                            Code = Functions.GetString(kkk.Element("code")),
-                            Name = Functions.GetString(kkk.Element("name")),
-                            ValueInt = Functions.GetInt(kkk.Element("rnum")),
+                            Code = Functions.GetString(item.Element("code")),
+                            Name = Functions.GetString(item.Element("name")),
+                            ValueInt = Functions.GetInt(item.Element("rnum")),
                             ValueString = "SiGunGu"
                         });
 

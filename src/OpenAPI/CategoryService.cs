@@ -69,11 +69,11 @@ namespace KTour.OpenAPI
                         switch (ResultCode)
                         {
                             case "0":                                                                 // -- 조회 성공
-                                selector = kkk => new CodeModel
+                                selector = item => new CodeModel
                                 {
-                                    ParentCode = (cates.Count() == 1) ? cate1 : (cates.Count() == 2) ? cate2 : "", Code = Functions.GetString(kkk.Element("code")),
-                                    Name = Functions.GetString(kkk.Element("name")),
-                                    ValueInt = Functions.GetInt(kkk.Element("rnum")),
+                                    ParentCode = (cates.Count() == 1) ? cate1 : (cates.Count() == 2) ? cate2 : "", Code = Functions.GetString(item.Element("code")),
+                                    Name = Functions.GetString(item.Element("name")),
+                                    ValueInt = Functions.GetInt(item.Element("rnum")),
                                     ValueString = "CategoryCode"
                                 };
 

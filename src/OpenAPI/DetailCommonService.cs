@@ -61,38 +61,38 @@ namespace KTour.OpenAPI
                             case "0":                                                                 // -- 조회 성공
 
                                 // -- 파라미터로 전달된 컨텐트ID에 의한 결과이므로 결과가 오직 1건만 있음.
-                                selector = kkk => new DetailCommonModel
+                                selector = item => new DetailCommonModel
                                 {
-                                    ContentId = Functions.GetString(kkk.Element("contentid")),                    // 콘텐츠ID
-                                    ContentTypeId = Functions.GetString(kkk.Element("contenttypeid")),            // 콘텐츠타입ID
-                                    CreateTime = Functions.GetString(kkk.Element("createdtime")),                 // 등록일
-                                    ModifiedTime = Functions.GetString(kkk.Element("modifiedtime")),              // 수정일
+                                    ContentId = Functions.GetString(item.Element("contentid")),                    // 콘텐츠ID
+                                    ContentTypeId = Functions.GetString(item.Element("contenttypeid")),            // 콘텐츠타입ID
+                                    CreateTime = Functions.GetString(item.Element("createdtime")),                 // 등록일
+                                    ModifiedTime = Functions.GetString(item.Element("modifiedtime")),              // 수정일
 
-                                    HomePage = Functions.GetString(kkk.Element("homepage")),
-                                    BookTour = Functions.GetString(kkk.Element("booktour")),
-                                    Tel = Functions.GetString(kkk.Element("tel")),
-                                    TelName = Functions.GetString(kkk.Element("telname")),
-                                    FirstImage = string.IsNullOrEmpty(Functions.GetString(kkk.Element("firstimage"))) ? null : new Uri(Functions.GetString(kkk.Element("firstimage"))),
-                                    FirstImage2 = string.IsNullOrEmpty(Functions.GetString(kkk.Element("firstimage2"))) ? null : new Uri(Functions.GetString(kkk.Element("firstimage2"))),
-                                    AreaCode = Functions.GetString(kkk.Element("areacode")),
-                                    SiGunGuCode = Functions.GetString(kkk.Element("sigungucode")),
+                                    HomePage = Functions.GetString(item.Element("homepage")),
+                                    BookTour = Functions.GetString(item.Element("booktour")),
+                                    Tel = Functions.GetString(item.Element("tel")),
+                                    TelName = Functions.GetString(item.Element("telname")),
+                                    FirstImage = string.IsNullOrEmpty(Functions.GetString(item.Element("firstimage"))) ? null : new Uri(Functions.GetString(item.Element("firstimage"))),
+                                    FirstImage2 = string.IsNullOrEmpty(Functions.GetString(item.Element("firstimage2"))) ? null : new Uri(Functions.GetString(item.Element("firstimage2"))),
+                                    AreaCode = Functions.GetString(item.Element("areacode")),
+                                    SiGunGuCode = Functions.GetString(item.Element("sigungucode")),
 
-                                    Cat1 = Functions.GetString(kkk.Element("cat1")),
-                                    Cat2 = Functions.GetString(kkk.Element("cat2")),
-                                    Cat3 = Functions.GetString(kkk.Element("cat3")),
-                                    Addr1 = Functions.GetString(kkk.Element("addr1")),
-                                    Addr2 = Functions.GetString(kkk.Element("addr2")),
+                                    Cat1 = Functions.GetString(item.Element("cat1")),
+                                    Cat2 = Functions.GetString(item.Element("cat2")),
+                                    Cat3 = Functions.GetString(item.Element("cat3")),
+                                    Addr1 = Functions.GetString(item.Element("addr1")),
+                                    Addr2 = Functions.GetString(item.Element("addr2")),
 
-                                    Overview = Functions.GetString(kkk.Element("overview")),
-                                    ZipCode = Functions.GetString(kkk.Element("zipcode")),
-                                    MapX = Functions.GetString(kkk.Element("mapx")),
-                                    MapY = Functions.GetString(kkk.Element("mapy")),
-                                    MLevel = Functions.GetString(kkk.Element("mlevel")),
+                                    Overview = Functions.GetString(item.Element("overview")),
+                                    ZipCode = Functions.GetString(item.Element("zipcode")),
+                                    MapX = Functions.GetString(item.Element("mapx")),
+                                    MapY = Functions.GetString(item.Element("mapy")),
+                                    MLevel = Functions.GetString(item.Element("mlevel")),
 
-                                    WayGuide = Functions.GetString(kkk.Element("wayguide")),
-                                    InsideArea = Functions.GetString(kkk.Element("insidearea")),
-                                    InterArea = Functions.GetString(kkk.Element("interarea")),
-                                    Shuttle = Functions.GetString(kkk.Element("shuttle"))
+                                    WayGuide = Functions.GetString(item.Element("wayguide")),
+                                    InsideArea = Functions.GetString(item.Element("insidearea")),
+                                    InterArea = Functions.GetString(item.Element("interarea")),
+                                    Shuttle = Functions.GetString(item.Element("shuttle"))
                                 };
 
                                 var clist = xml.Descendants("item")

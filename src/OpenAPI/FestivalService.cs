@@ -77,35 +77,35 @@ namespace KTour.OpenAPI
                         {
                             case "0":                                                                 // -- 조회 성공
                                 var fstlist = xml.Descendants("item")
-                                             .Select(kkk => new
+                                             .Select(item => new
                                              {
-                                                 kkk,
-                                                 mtime = Convert.ToInt32(Functions.GetString(kkk.Element("modifiedtime")).Substring(0, 8)).ToString("####-##-##")
+                                                 item,
+                                                 mtime = Convert.ToInt32(Functions.GetString(item.Element("modifiedtime")).Substring(0, 8)).ToString("####-##-##")
                                              }).
                                              Select(d => new FestivalModel
                                              {
-                                                 Addr1 = Functions.GetString(d.kkk.Element("addr1")),                      // 주소
-                                                 Addr2 = Functions.GetString(d.kkk.Element("addr2")),                      // 상세주소
-                                                 AreaCode = Functions.GetString(d.kkk.Element("areacode")),                // 지역코드
-                                                 Cat1 = Functions.GetString(d.kkk.Element("cat1")),                        // 분류1
-                                                 Cat2 = Functions.GetString(d.kkk.Element("cat2")),                        // 분류2 
-                                                 Cat3 = Functions.GetString(d.kkk.Element("cat3")),                        // 분류3
-                                                 ContentId = Functions.GetString(d.kkk.Element("contentid")),              // 컨텐츠 ID
-                                                 ContentTypeId = Functions.GetString(d.kkk.Element("contenttypeid")),      // 컨텐츠 타입 ID(15:축제공연행사) 
-                                                 CreateTime = Functions.GetString(d.kkk.Element("createdtime")),           // 컨텐츠 등록 일
-                                                 FirstImage = string.IsNullOrEmpty(Functions.GetString(d.kkk.Element("firstimage"))) ? null : new Uri(Functions.GetString(d.kkk.Element("firstimage"))),   // 큰이미지
-                                                 FirstImage2 = string.IsNullOrEmpty(Functions.GetString(d.kkk.Element("firstimage2"))) ? null : new Uri(Functions.GetString(d.kkk.Element("firstimage2"))), // 작은 이미지 
+                                                 Addr1 = Functions.GetString(d.item.Element("addr1")),                      // 주소
+                                                 Addr2 = Functions.GetString(d.item.Element("addr2")),                      // 상세주소
+                                                 AreaCode = Functions.GetString(d.item.Element("areacode")),                // 지역코드
+                                                 Cat1 = Functions.GetString(d.item.Element("cat1")),                        // 분류1
+                                                 Cat2 = Functions.GetString(d.item.Element("cat2")),                        // 분류2 
+                                                 Cat3 = Functions.GetString(d.item.Element("cat3")),                        // 분류3
+                                                 ContentId = Functions.GetString(d.item.Element("contentid")),              // 컨텐츠 ID
+                                                 ContentTypeId = Functions.GetString(d.item.Element("contenttypeid")),      // 컨텐츠 타입 ID(15:축제공연행사) 
+                                                 CreateTime = Functions.GetString(d.item.Element("createdtime")),           // 컨텐츠 등록 일
+                                                 FirstImage = string.IsNullOrEmpty(Functions.GetString(d.item.Element("firstimage"))) ? null : new Uri(Functions.GetString(d.item.Element("firstimage"))),   // 큰이미지
+                                                 FirstImage2 = string.IsNullOrEmpty(Functions.GetString(d.item.Element("firstimage2"))) ? null : new Uri(Functions.GetString(d.item.Element("firstimage2"))), // 작은 이미지 
                                                  ModifiedTime = d.mtime,     // 수정일
-                                                 ReadCount = Functions.GetString(d.kkk.Element("readcount")),              // 조회수 
-                                                 SiGunGuCode = Functions.GetString(d.kkk.Element("sigungucode")),          // 시군구 코드
-                                                 Title = Functions.GetString(d.kkk.Element("title")),                      // 콘텐츠 명
-                                                 MapX = Functions.GetString(d.kkk.Element("mapx")),                        // GIS X 좌표
-                                                 MapY = Functions.GetString(d.kkk.Element("mapy")),                        // GIS Y 좌표
-                                                 MLevel = Functions.GetString(d.kkk.Element("mlevel")),                    // 맵레벨 
-                                                 BookTour = Functions.GetString(d.kkk.Element("booktour")),                // 교과서 여행지 유무
-                                                 Tel = Functions.GetString(d.kkk.Element("tel")),                          // 전화 번호
-                                                 EventStartDate = Functions.GetString(d.kkk.Element("eventstartdate")),    // 행사 시작일
-                                                 EventEndDate = Functions.GetString(d.kkk.Element("eventenddate"))         // 행사 종료일
+                                                 ReadCount = Functions.GetString(d.item.Element("readcount")),              // 조회수 
+                                                 SiGunGuCode = Functions.GetString(d.item.Element("sigungucode")),          // 시군구 코드
+                                                 Title = Functions.GetString(d.item.Element("title")),                      // 콘텐츠 명
+                                                 MapX = Functions.GetString(d.item.Element("mapx")),                        // GIS X 좌표
+                                                 MapY = Functions.GetString(d.item.Element("mapy")),                        // GIS Y 좌표
+                                                 MLevel = Functions.GetString(d.item.Element("mlevel")),                    // 맵레벨 
+                                                 BookTour = Functions.GetString(d.item.Element("booktour")),                // 교과서 여행지 유무
+                                                 Tel = Functions.GetString(d.item.Element("tel")),                          // 전화 번호
+                                                 EventStartDate = Functions.GetString(d.item.Element("eventstartdate")),    // 행사 시작일
+                                                 EventEndDate = Functions.GetString(d.item.Element("eventenddate"))         // 행사 종료일
                                              });
 
 

@@ -121,50 +121,50 @@ namespace KTour.OpenAPI
                                         select
                                             new
                                             {
-                                                kkk = xmlItem,
+                                                xmlItem = xmlItem,
                                                 mtime = Convert.ToInt32(Functions.GetString(xmlItem.Element("modifiedtime")).Substring(0, 8)).ToString("####-##-##") 
                                             }
                              
                                         into d
                                         select new 
                                         {
-                                            kkk = d.kkk, mtime = d.mtime,
-                                            fimage = Functions.GetString(d.kkk.Element("firstimage"))
+                                            xmlItem = d.xmlItem, mtime = d.mtime,
+                                            fimage = Functions.GetString(d.xmlItem.Element("firstimage"))
                                         }
                                         into d
                                         select 
                                         new
                                         { 
-                                            kkk = d.kkk, mtime = d.mtime,fimage = d.fimage,
-                                            fimage2 = Functions.GetString(d.kkk.Element("firstimage2"))
+                                            xmlItem = d.xmlItem, mtime = d.mtime,fimage = d.fimage,
+                                            fimage2 = Functions.GetString(d.xmlItem.Element("firstimage2"))
                                         }
 
                                         
                                         into d 
                                         select new ResultBaseModel()
                                         {
-                                            Addr1 = Functions.GetString(d.kkk.Element("addr1")),
-                                            Addr2 = Functions.GetString(d.kkk.Element("addr2")),
-                                            AreaCode = Functions.GetString(d.kkk.Element("areacode")),
-                                            Cat1 = Functions.GetString(d.kkk.Element("cat1")),//대분류
-                                            Cat2 = Functions.GetString(d.kkk.Element("cat2")),//중분류
-                                            Cat3 = Functions.GetString(d.kkk.Element("cat3")),//소분류
-                                            ContentId = Functions.GetString(d.kkk.Element("contentid")),//컨텐츠ID
-                                            ContentTypeId = Functions.GetString(d.kkk.Element("contenttypeid")),//콘텐츠타입ID
-                                            CreateTime = Functions.GetString(d.kkk.Element("createdtime")),
+                                            Addr1 = Functions.GetString(d.xmlItem.Element("addr1")),
+                                            Addr2 = Functions.GetString(d.xmlItem.Element("addr2")),
+                                            AreaCode = Functions.GetString(d.xmlItem.Element("areacode")),
+                                            Cat1 = Functions.GetString(d.xmlItem.Element("cat1")),//대분류
+                                            Cat2 = Functions.GetString(d.xmlItem.Element("cat2")),//중분류
+                                            Cat3 = Functions.GetString(d.xmlItem.Element("cat3")),//소분류
+                                            ContentId = Functions.GetString(d.xmlItem.Element("contentid")),//컨텐츠ID
+                                            ContentTypeId = Functions.GetString(d.xmlItem.Element("contenttypeid")),//콘텐츠타입ID
+                                            CreateTime = Functions.GetString(d.xmlItem.Element("createdtime")),
                                                                                         
                                             FirstImage = string.IsNullOrEmpty(d.fimage) || d.fimage.Length < 1 ? null : new Uri( d.fimage),
                                             FirstImage2 = string.IsNullOrEmpty(d.fimage2) || d.fimage2.Length < 1 ? null : new Uri(d.fimage2),
                                             
                                             ModifiedTime = d.mtime,
-                                            ReadCount = Functions.GetString(d.kkk.Element("readcount")),
-                                            SiGunGuCode = Functions.GetString(d.kkk.Element("sigungucode")),//시군구코드
-                                            Title = Functions.GetString(d.kkk.Element("title")),
-                                            MapX = Functions.GetString(d.kkk.Element("mapx")),
-                                            MapY = Functions.GetString(d.kkk.Element("mapy")),
-                                            MLevel = Functions.GetString(d.kkk.Element("mlevel")),
-                                            BookTour = Functions.GetString(d.kkk.Element("booktour")),
-                                            Tel = Functions.GetString(d.kkk.Element("tel"))
+                                            ReadCount = Functions.GetString(d.xmlItem.Element("readcount")),
+                                            SiGunGuCode = Functions.GetString(d.xmlItem.Element("sigungucode")),//시군구코드
+                                            Title = Functions.GetString(d.xmlItem.Element("title")),
+                                            MapX = Functions.GetString(d.xmlItem.Element("mapx")),
+                                            MapY = Functions.GetString(d.xmlItem.Element("mapy")),
+                                            MLevel = Functions.GetString(d.xmlItem.Element("mlevel")),
+                                            BookTour = Functions.GetString(d.xmlItem.Element("booktour")),
+                                            Tel = Functions.GetString(d.xmlItem.Element("tel"))
                                         });
                                         ResultCollection = new ObservableCollection<ResultBaseModel>(xmlItems);
                                         break;
