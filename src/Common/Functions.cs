@@ -50,7 +50,7 @@ namespace KTour.Common
         /// showing anything and its message is dropped.
         /// </summary>
         private static bool isShow = false;
-        private static SynchronizationContext aw;
+        private static SynchronizationContext baseContext;
 
         #endregion
 
@@ -303,11 +303,11 @@ namespace KTour.Common
         public async static void LaunchFile(string filePath)
         {
             // The app must have access to the path for the StorageFile to be obtained.
-            var pdfFile = await StorageFile.GetFileFromPathAsync(filePath);
-            if (pdfFile == null)
+            var file = await StorageFile.GetFileFromPathAsync(filePath);
+            if (file == null)
                 return;
 
-            await Launcher.LaunchFileAsync(pdfFile);
+            await Launcher.LaunchFileAsync(file);
         }
 
         /// <summary>
@@ -463,8 +463,8 @@ namespace KTour.Common
         /// </summary>
         public static SynchronizationContext BaseContext
         {
-            get { return aw; }
-            set { aw = value; }
+            get { return baseContext; }
+            set { baseContext = value; }
         }
     }
 }

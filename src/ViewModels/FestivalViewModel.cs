@@ -47,12 +47,12 @@ namespace KTour.ViewModels
 
         DelegateCommand searchCommand;
 
-        FestivalService fx;
+        FestivalService festivalService;
 
         public FestivalService FestivalS
         {
-            get { return fx; }
-            set { fx = value; }
+            get { return festivalService; }
+            set { festivalService = value; }
         }
         public MoreDataSelector Selector
         {
