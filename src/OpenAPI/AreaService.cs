@@ -22,7 +22,7 @@ namespace KTour.OpenAPI
             {
                 try
                 {
-                    var uri = string.Format(ServiceUri, Functions.ApiKey, "WIN", "KoreaTourGuide", areaCode, NumOfRows);
+                    var uri = string.Format(ServiceUri, Functions.ApiKey, Functions.MobileOS, Functions.MobileApp, areaCode, NumOfRows);
 
                     var result = await hc.GetStringAsync(uri);
 

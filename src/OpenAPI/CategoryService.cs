@@ -37,7 +37,7 @@ namespace KTour.OpenAPI
                     // -- 코드 분류 단계 확인
                     string cate1 = (cates.Count() >= 1) ? cates[0] : "";
                     string cate2 = (cates.Count() >= 2) ? cates[1] : "";
-                    string uri = string.Format(ServiceUri, Functions.ApiKey, "WIN", "KoreaTourGuide", NumOfRows, cate1, cate2);
+                    string uri = string.Format(ServiceUri, Functions.ApiKey, Functions.MobileOS, Functions.MobileApp, NumOfRows, cate1, cate2);
 
                     // -- Http 통신 시작
                     string data = await client.GetStringAsync(uri);

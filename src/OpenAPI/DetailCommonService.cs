@@ -39,7 +39,7 @@ namespace KTour.OpenAPI
             {
                 try
                 {
-                    string uri = string.Format(ServiceUri, Functions.ApiKey, paras[0], paras[1], "WIN", "KoreaTourGuide");
+                    string uri = string.Format(ServiceUri, Functions.ApiKey, paras[0], paras[1], Functions.MobileOS, Functions.MobileApp);
 
                     // -- Http 통신 시작
                     var data = await client.GetStringAsync(uri);

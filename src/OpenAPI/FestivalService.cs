@@ -46,7 +46,7 @@ namespace KTour.OpenAPI
                         EventEndDate = (dates.Count() >= 2) ? dates[1] : "";
                     }
 
-                    string uri = string.Format(ServiceUri, Functions.ApiKey, EventStartDate, EventEndDate, Arrange, PageNo, NumOfRows, "WIN", "KoreaTourGuide");
+                    string uri = string.Format(ServiceUri, Functions.ApiKey, EventStartDate, EventEndDate, Arrange, PageNo, NumOfRows, Functions.MobileOS, Functions.MobileApp);
 
                     // -- Http 통신 시작
                     string data = await client.GetStringAsync(uri);

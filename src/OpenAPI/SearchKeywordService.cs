@@ -76,7 +76,7 @@ namespace KTour.OpenAPI
                     var requestUri = string.Format(
                         ServiceUri, Functions.ApiKey,
                         NumOfRows, PageNo, Arrange, "Y",
-                        "WIN", "KoreaTourGuide", ContentTypeId,
+                        Functions.MobileOS, Functions.MobileApp, ContentTypeId,
                         Uri.EscapeDataString(Keyword));
 
                     var strResult = await httpClient.GetStringAsync(requestUri);
