@@ -214,7 +214,7 @@ namespace KTour.Common
             // Content is updated on every call because the dialog object is reused across calls.
             msg.Content = message;
 
-            IUICommand cmd = await msg.ShowAsync();
+            await msg.ShowAsync();
 
             // Cleared only after the user closes the dialog, which lets the next message through.
             isShow = false;

@@ -97,7 +97,7 @@ namespace KTour.ViewModels
                 if (SearchFilterCollection.Count(p => p.Query == queryText) == 0)
                 {
                     QueryText = "“" + queryText + "”";
-                    var activeCount = SearchFilterCollection.Select(filter => filter.Active = false).Count();
+                    SearchFilterCollection.Select(filter => filter.Active = false).Count();
                     SearchFilterModel searchFilter = new SearchFilterModel(queryText, 0, true);
                     CurrentFilter = searchFilter; // 현재 조회한 내역으로 CurrentFilter 설정함.
                     SearchFilterCollection.Add(searchFilter);
@@ -151,7 +151,7 @@ namespace KTour.ViewModels
 
                         if (selectedFilter != null)
                         {
-                            var activeCount = SearchFilterCollection.Select(filter => filter.Active = false).Count(); // Active 모두 False 로.
+                            SearchFilterCollection.Select(filter => filter.Active = false).Count(); // Active 모두 False 로.
                             selectedFilter.Active = true;
                             CurrentFilter = selectedFilter;
                             searchProcess(CurrentFilter.Query);
