@@ -48,13 +48,13 @@ namespace KTour.OpenAPI
                     {
                         // -- 내용 파싱
                         XElement xml = XElement.Parse(data);
-                        XElement element = xml.Element("header");
+                        XElement header = xml.Element("header");
 
                         // -- 결과코드
-                        ResultCode = Functions.GetInt(element.Element("resultCode")).ToString();
+                        ResultCode = Functions.GetInt(header.Element("resultCode")).ToString();
 
                         // -- 결과메시지
-                        ResultMsg = Functions.GetString(element.Element("resultMsg"));
+                        ResultMsg = Functions.GetString(header.Element("resultMsg"));
 
                         switch (ResultCode)
                         {

@@ -55,22 +55,22 @@ namespace KTour.OpenAPI
                     {
                         // -- 내용 파싱
                         XElement xml = XElement.Parse(data);
-                        XElement element = xml.Element("header");
+                        XElement header = xml.Element("header");
 
                         // -- 결과코드
-                        ResultCode = Functions.GetInt(element.Element("resultCode")).ToString();
+                        ResultCode = Functions.GetInt(header.Element("resultCode")).ToString();
 
                         // -- 결과메시지
-                        ResultMsg = Functions.GetString(element.Element("resultMsg"));
+                        ResultMsg = Functions.GetString(header.Element("resultMsg"));
 
 
-                        XElement element2 = xml.Element("body");
+                        XElement body = xml.Element("body");
 
                         // -- 페이지번호
-                        PageNo = Functions.GetInt(element2.Element("pageNo"));
+                        PageNo = Functions.GetInt(body.Element("pageNo"));
 
                         // -- 총데이타 수
-                        TotalCount = Functions.GetInt(element2.Element("totalCount"));
+                        TotalCount = Functions.GetInt(body.Element("totalCount"));
 
                         // -- 결과코드 단위 처리
                         switch (ResultCode)
