@@ -60,13 +60,13 @@ namespace KTour.UserControls
                     String fCurDateTxt = fCurDate.ToString("yyyy.MM");
                     // Appending "01" turns the month into its first day, matching the designer
                     // samples where "2013.02" pairs with "20130201".
-                    String fCurDateTxt2 = fCurDate.ToString("yyyyMM") + "01";
+                    String fFirstDayTxt = fCurDate.ToString("yyyyMM") + "01";
                     // Code is the zero-based month offset, so run-time codes start at "0".
                     CodeList.Add(new CodeModel()
                     {
                         Code = i.ToString(),
                         Name = fCurDateTxt,
-                        ValueString = fCurDateTxt2,
+                        ValueString = fFirstDayTxt,
                     });
                 }
             }
